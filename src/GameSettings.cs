@@ -19,10 +19,10 @@ public class GameSettings : MonoBehaviour {
 	public void LoadData(int resCt)
 	{
 		// resCt is the number of resolutions on offer. With nothing saved the index is the last
-		// one, so resCt 5 gives 4. A saved value above resCt is lowered to resCt.
+		// one, so resCt 5 gives 4. A saved value past the list is lowered to that last index.
 		int ct = PlayerPrefs.GetInt(Tags.PF_IndexRes, resCt -1);
-		if(resCt < ct)
-			resolution = resCt;
+		if(resCt <= ct)
+			resolution = resCt - 1;
 		else
 			resolution = ct;
 		antialiasing = PlayerPrefs.GetInt(Tags.PF_IndexAnti, 1);

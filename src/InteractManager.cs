@@ -32,6 +32,7 @@ public class InteractManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
+		inventoryManager = FindObjectOfType<InventoryManager>().GetComponent<InventoryManager>();
 		lblDetail.enabled = false;
 	}
 

@@ -501,15 +501,15 @@ public class StoreController : MonoBehaviour
 
                 GameData.gameData.UnlockWeapon();
 
-                if (curPri == 6)
+                if (curSec == 6)
                 {
                     GameData.gameData.UnlockPKM();
                 }
-                else if (curPri == 7)
+                else if (curSec == 7)
                 {
                     GameData.gameData.UnlockRPG();
                 }
-                else if (curPri == 9)
+                else if (curSec == 9)
                 {
                     GameData.gameData.UnlockSSG();
                 }

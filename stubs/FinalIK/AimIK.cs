@@ -4,6 +4,7 @@ using UnityEngine;
 namespace RootMotion.FinalIK
 {
 	/// <summary>Aim solver settings; target is what the aim points at.</summary>
+	[System.Serializable]
 	public class IKSolverAim
 	{
 		public Transform target;

@@ -26,6 +26,7 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, float>> timedDestroy = new List<KeyValuePair<Object, float>>();
 		static readonly List<GameObject> pendingWake = new List<GameObject>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly MethodInfo shallowCopy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 		static int buildDepth;
 		static string pendingScene;
 		static GameObject mouseTarget;
@@ -416,7 +417,8 @@ namespace UnityEngine
 			return go;
 		}
 
-		/// <summary>References into the cloned hierarchy point at the clone; arrays and collections are copied.</summary>
+		/// <summary>References into the cloned hierarchy point at the clone; arrays, collections and the game's
+		/// serializable objects are copied.</summary>
 		static void Remap(Component c, Dictionary<Object, Object> map)
 		{
 			for (Type t = c.GetType(); t != null && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
@@ -432,6 +434,8 @@ namespace UnityEngine
 							if (copy.GetValue(i) is Object e && map.TryGetValue(e, out Object m)) copy.SetValue(m, i);
 						f.SetValue(c, copy);
 					}
+					else if (v != null && v.GetType().IsClass && v.GetType().IsSerializable && !(v is string) && !(v is Delegate) && !(v.GetType().Namespace ?? "").StartsWith("System"))
+						f.SetValue(c, shallowCopy.Invoke(v, null));
 					else if (v != null && v.GetType().IsGenericType && v.GetType().Namespace == "System.Collections.Generic")
 					{
 						object copy = Activator.CreateInstance(v.GetType(), v);
