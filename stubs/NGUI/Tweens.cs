@@ -2,12 +2,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays from the start value to the end value over duration (scaled time) while enabled, then
-/// stays at the end value and disables itself.
+/// Plays from the start value to the end value over duration while enabled, in real time unless
+/// ignoreTimeScale is off (so a paused game's menus still fade), then stays at the end value and
+/// disables itself.
 /// </summary>
 public abstract class UITweener : MonoBehaviour
 {
 	public float duration = 1f;
+	public bool ignoreTimeScale = true;
 
 	private float mFactor;
 
@@ -24,7 +26,7 @@ public abstract class UITweener : MonoBehaviour
 	void Update()
 	{
 		if (duration > 0f)
-			mFactor = Mathf.Clamp01(mFactor + Time.deltaTime / duration);
+			mFactor = Mathf.Clamp01(mFactor + (ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime) / duration);
 		else
 			mFactor = 1f;
 
