@@ -99,6 +99,7 @@ public class StoreController : MonoBehaviour
         // Browsing starts on the saved selection, so the Select button starts hidden for it.
         curPri = curPriSel;
         curSec = curSecSel;
+        ShowObjType(ref curPri, objWeaponPri, 0);
         ChkWeapon(curPri, curPriSel);
 
         curBuddy = curBuddySel;

@@ -231,7 +231,10 @@ public static class Gameplay
 		ai.blood = blood.gameObject;
 		go.AddComponent<EnemyAttack>();
 		if (type == EnemyBaseAI.EnemyType.Assault_droid || type == EnemyBaseAI.EnemyType.Heavy_droid || type == EnemyBaseAI.EnemyType.Cyborg_Jason)
+		{
 			ai.weapon = Weapon("EnemyGun", go.transform, false);
+			ai.weapon.AutoReload = true;
+		}
 		if (type == EnemyBaseAI.EnemyType.Cyborg_Kamikaze) go.AddComponent<Damage>();
 		if (kill) go.AddComponent<KillObjective>().itemName = "Zombie";
 		return go;
