@@ -21,6 +21,8 @@ public class GameManager : MonoBehaviour
 
 	public static void SwitchScene(string name)
 	{
+		// A level left from its pause menu or its slowed ending must not slow the next scene.
+		Time.timeScale = 1f;
 		SceneManager.LoadScene(name);
 	}
 

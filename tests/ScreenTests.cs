@@ -128,13 +128,17 @@ public class ScreenTests
 	{
 		MenuController menu = Host.Boot();
 		UILabel newGame = GameObject.Find("NewGame").GetComponent<UILabel>();
-		UILabel tip = Scenes.Label("Tip", LocalizedTextKey.tutorial_flashlight_swap);
-		UI2DSprite logo = Scenes.Add<UI2DSprite>("Logo");
+		UILabel tip = null;
+		UI2DSprite logo = null;
 		Sprite en = new Sprite(), th = new Sprite();
-		ImageLocalizer image = logo.gameObject.AddComponent<ImageLocalizer>();
-		image.SetSprite(AvailableLanguage.English, en);
-		image.SetSprite(AvailableLanguage.Thai, th);
-		Engine.Step();
+		Host.Build(() =>
+		{
+			tip = Scenes.Label("Tip", LocalizedTextKey.tutorial_flashlight_swap);
+			logo = Scenes.Add<UI2DSprite>("Logo");
+			ImageLocalizer image = logo.gameObject.AddComponent<ImageLocalizer>();
+			image.SetSprite(AvailableLanguage.English, en);
+			image.SetSprite(AvailableLanguage.Thai, th);
+		});
 		Assert.Equal("New Game", newGame.text);
 		Assert.Equal("Press F to switch the flashlight on and off.\n\nPress X to swap your gun.", tip.text);
 		Assert.Same(en, logo.sprite2D);
@@ -169,8 +173,8 @@ public class ScreenTests
 		Host.Press(KeyCode.UpArrow);
 		cInput.ChangeKey("MoveRight", 1);
 		Host.Press(KeyCode.RightArrow);
-		UILabel move = Scenes.Label("Move", LocalizedTextKey.tutorial_move);
-		Engine.Step();
+		UILabel move = null;
+		Host.Build(() => move = Scenes.Label("Move", LocalizedTextKey.tutorial_move));
 		Assert.Equal("Press UpArrow A S RightArrow to move.", move.text);
 		Assert.Empty(Engine.Errors);
 	}

@@ -1,5 +1,5 @@
-// UILocalizer: the base of every localized label and
-// image. It shows its content once in Start and, while enabled, refreshes on each language change.
+// UILocalizer: the base of every localized label and image. It shows its content whenever it is
+// enabled and, while enabled, refreshes on each language change.
 using UnityEngine;
 
 namespace AutoLocalization
@@ -8,21 +8,17 @@ namespace AutoLocalization
     {
         public virtual void UpdateUI() { }
 
-        // Subscribed only while enabled, so a hidden object is refreshed by Start or by its next
-        // language change after it is shown again.
+        // Refreshed on enable, before any script's Start, so a screen that appends to a label in
+        // its Start keeps what it added.
         private void OnEnable()
         {
             LocalizationData.Entity.OnUpdateLocalizer += UpdateUI;
+            UpdateUI();
         }
 
         private void OnDisable()
         {
             LocalizationData.Entity.OnUpdateLocalizer -= UpdateUI;
-        }
-
-        private void Start()
-        {
-            UpdateUI();
         }
     }
 }
