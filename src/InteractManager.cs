@@ -80,6 +80,7 @@ public class InteractManager : MonoBehaviour {
 				if(inventoryManager.ChkRequired(requiredItem))
 				{
 					lblDetail.GetComponent<AutoLocalization.TextLocalizer>().Key = txtCanInteractItem;
+					lblDetail.GetComponent<AutoLocalization.TextLocalizer>().UpdateUI();
 					isCanInteract = true;	
 				}
 				else
@@ -93,6 +94,7 @@ public class InteractManager : MonoBehaviour {
 			else 
 			{
 				lblDetail.GetComponent<AutoLocalization.TextLocalizer>().Key = txtCanInteractItem;
+				lblDetail.GetComponent<AutoLocalization.TextLocalizer>().UpdateUI();
 				isCanInteract = true;	
 			}
 			// Kept so RefillSupplies can reach the player's weapons.

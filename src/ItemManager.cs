@@ -254,6 +254,7 @@ public class ItemManager : MonoBehaviour
 					// The interact prompt goes through the TextLocalizer key. The refusal text is
 					// a plain string written straight to the label.
 					lblDetail.GetComponent<TextLocalizer>().Key = txtCanInteractItem;
+					lblDetail.GetComponent<TextLocalizer>().UpdateUI();
 					isCanGetItem = true;
 				}
 				else
@@ -265,6 +266,7 @@ public class ItemManager : MonoBehaviour
 			else
 			{
 				lblDetail.GetComponent<TextLocalizer>().Key = txtCanInteractItem;
+				lblDetail.GetComponent<TextLocalizer>().UpdateUI();
 				isCanGetItem = true;
 			}
 		}

@@ -210,6 +210,7 @@ public static class Gameplay
 	{
 		GameObject go = Engine.MakePrefab(new GameObject(type.ToString()) { tag = "Enemy", layer = LayerMask.NameToLayer("Zombie") });
 		go.AddComponent<CapsuleCollider>();
+		go.AddComponent<Rigidbody>().isKinematic = true;
 		go.AddComponent<NavMeshAgent>();
 		go.AddComponent<Animator>();
 		go.AddComponent<AimIK>();

@@ -73,7 +73,7 @@ namespace UnityEngine.AI
 			if (dist <= stoppingDistance || dist < 1e-4f) { velocity = Vector3.zero; return; }
 			Vector3 dir = to / dist;
 			float step = Math.Min(speed * dt, dist);
-			transform.position = new Vector3(p.x + dir.x * step, 0f, p.z + dir.z * step);
+			transform.position = step >= dist ? dest : new Vector3(p.x + dir.x * step, 0f, p.z + dir.z * step);
 			velocity = dir * speed;
 			if (updateRotation) transform.rotation = Quaternion.LookRotation(dir);
 		}

@@ -124,10 +124,12 @@ namespace UnityEngine
 
 		internal static Component AddComponent(GameObject go, Type type)
 		{
+			if (type == typeof(Transform)) return go.transform;
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
 				foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
 					if (t != null && !t.IsAbstract && go.GetComponent(t) == null) AddComponent(go, t);
 			Component c = (Component)Activator.CreateInstance(type, true);
+			SerializedDefaults(c);
 			c.owner = go;
 			go.components.Add(c);
 			if (c is Behaviour b && go.InScene && go.activeInHierarchy)
@@ -136,6 +138,20 @@ namespace UnityEngine
 				else Wake(b);
 			}
 			return c;
+		}
+
+		/// <summary>As Unity's serializer does, a script's serialized strings, arrays and lists start empty, not null.</summary>
+		static void SerializedDefaults(Component c)
+		{
+			if (!(c is MonoBehaviour)) return;
+			for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				{
+					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || f.IsInitOnly || f.GetValue(c) != null) continue;
+					if (f.FieldType == typeof(string)) f.SetValue(c, "");
+					else if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+					else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
+				}
 		}
 
 		static void Wake(Behaviour b)
