@@ -31,14 +31,13 @@ namespace UnityEngine.AI
 
 	public class NavMeshAgent : Behaviour
 	{
-		public float speed = 3.5f, stoppingDistance, angularSpeed = 120f;
+		public float speed = 3.5f, stoppingDistance;
 		public int avoidancePriority = 50;
 		public bool isStopped, updateRotation = true;
 		public Vector3 velocity;
 		Vector3 dest;
 		bool hasDestination;
 
-		public bool hasPath { get { return hasDestination; } }
 		public bool pathPending { get { return false; } }
 		public Vector3 destination
 		{
@@ -55,7 +54,6 @@ namespace UnityEngine.AI
 				return new Vector2(dest.x - p.x, dest.z - p.z).magnitude;
 			}
 		}
-		public bool SetDestination(Vector3 target) { destination = target; return true; }
 		public void ResetPath() { hasDestination = false; velocity = Vector3.zero; }
 		public bool Warp(Vector3 newPosition)
 		{

@@ -36,7 +36,6 @@ namespace UnityEngine
 		}
 		public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0f; }
 		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
 		public void SetInteger(string name, int value) { ints[name] = value; }
 		public int GetInteger(string name) { int v; return ints.TryGetValue(name, out v) ? v : 0; }
 		public void SetTrigger(string name) { triggers.Add(name); }
@@ -46,7 +45,6 @@ namespace UnityEngine
 
 		public int GetLayerIndex(string layerName) { return layers.IndexOf(layerName); }
 		public void SetLayerWeight(int layerIndex, float weight) { if (layerIndex >= 0 && layerIndex < layers.Count) weights[layerIndex] = weight; }
-		public float GetLayerWeight(int layerIndex) { float w; return weights.TryGetValue(layerIndex, out w) ? w : (layerIndex == 0 ? 1f : 0f); }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
 			string s;

@@ -20,7 +20,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f;
-		public bool loop, playOnAwake = true, mute;
+		public bool loop;
 		public int priority = 128;
 		/// <summary>Host side: every clip played with PlayOneShot, in order.</summary>
 		public readonly List<AudioClip> oneShots = new List<AudioClip>();

@@ -52,7 +52,6 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float fixedDeltaTime { get { return deltaTime; } }
 		public static float time { get; private set; }
 		public static float timeScale = 1f;
 		public static int frameCount { get; private set; }

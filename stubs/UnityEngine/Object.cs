@@ -14,7 +14,6 @@ namespace UnityEngine
 		string objectName = "";
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
-		public int GetInstanceID() { return id; }
 		internal Object CloneRaw() { Object o = (Object)MemberwiseClone(); o.id = ++nextId; o.destroyed = false; return o; }
 
 		static bool Alive(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
@@ -193,7 +192,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Time.time + time, rate = repeatRate }); }
 		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-		public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => i.owner == this && i.method == methodName); }
 	}
 
 	public class YieldInstruction { }

@@ -20,7 +20,6 @@ namespace UnityEngine
 		public bool isTrigger;
 		public PhysicMaterial material;
 		public Vector3 center;
-		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 
 		/// <summary>The world-space shape: a vertical segment from bottom to top, swept by radius.</summary>
 		internal virtual void Shape(out Vector3 bottom, out Vector3 top, out float radius)
@@ -59,7 +58,6 @@ namespace UnityEngine
 	public class CharacterController : CapsuleCollider
 	{
 		public Vector3 velocity { get; private set; }
-		public bool isGrounded { get { return transform.position.y <= 0f; } }
 		public void Move(Vector3 motion)
 		{
 			Vector3 from = transform.position, to = from + motion;
@@ -71,10 +69,9 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public bool isKinematic, detectCollisions = true, useGravity = true;
+		public bool isKinematic, detectCollisions = true;
 		public float mass = 1f;
 		public Vector3 centerOfMass, velocity;
-		public void AddForce(Vector3 force) { if (!isKinematic) velocity += force / mass; }
 		/// <summary>Pushes the body away from the explosion, weaker with distance, nothing beyond the radius.</summary>
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0f)
 		{
@@ -89,7 +86,6 @@ namespace UnityEngine
 	public class CharacterJoint : Component
 	{
 		public bool enableProjection;
-		public Rigidbody connectedBody;
 	}
 
 	public struct RaycastHit
@@ -99,7 +95,6 @@ namespace UnityEngine
 		public Vector3 normal { get; internal set; }
 		public float distance { get; internal set; }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
 	public static class Physics
@@ -200,20 +195,6 @@ namespace UnityEngine
 				}
 			}
 			return found;
-		}
-
-		/// <summary>Colliders whose shape reaches within radius of the point.</summary>
-		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = ~0)
-		{
-			List<Collider> list = new List<Collider>();
-			foreach (Collider c in Live())
-			{
-				Vector3 b, top; float r;
-				c.Shape(out b, out top, out r);
-				Vector3 axis = new Vector3(b.x, Mathf.Clamp(position.y, b.y, top.y), b.z);
-				if ((layerMask & (1 << c.gameObject.layer)) != 0 && Vector3.Distance(axis, position) <= r + radius) list.Add(c);
-			}
-			return list.ToArray();
 		}
 
 		/// <summary>Distance along the ray to where it enters the collider, or -1.</summary>

@@ -10,7 +10,7 @@ namespace UnityEngine
 	/// 2 * orthographicSize / Screen.height units along the camera's right and up, and the ray runs along its forward.</summary>
 	public class Camera : Behaviour
 	{
-		public float orthographicSize = 10f, fieldOfView = 60f;
+		public float orthographicSize = 10f;
 		public static Camera main
 		{
 			get

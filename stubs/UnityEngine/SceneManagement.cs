@@ -10,7 +10,6 @@ namespace UnityEngine.SceneManagement
 		readonly string sceneName;
 		internal Scene(string name) { sceneName = name; }
 		public string name { get { return sceneName ?? ""; } }
-		public bool isLoaded { get { return true; } }
 	}
 
 	public enum LoadSceneMode { Single, Additive }
