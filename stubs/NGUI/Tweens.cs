@@ -13,9 +13,6 @@ public abstract class UITweener : MonoBehaviour
 
 	private float mFactor;
 
-	/// <summary>How far the tween has played, from 0 (start) to 1 (end).</summary>
-	public float tweenFactor { get { return mFactor; } }
-
 	/// <summary>Starts over: the factor goes back to 0 and the start value is applied.</summary>
 	public void ResetToBeginning()
 	{

@@ -10,11 +10,7 @@ public class iTween : MonoBehaviour
 	public enum EaseType
 	{
 		linear,
-		easeInSine,
-		easeOutSine,
-		easeInOutSine,
-		easeInQuad,
-		easeOutQuad
+		easeOutSine
 	}
 
 	public enum LoopType
@@ -53,15 +49,7 @@ public class iTween : MonoBehaviour
 	/// <summary>The eased value of t (0 to 1) for the ease type.</summary>
 	public static float Ease(EaseType type, float t)
 	{
-		switch (type)
-		{
-			case EaseType.easeInSine:    return 1f - Mathf.Cos(t * Mathf.PI / 2f);
-			case EaseType.easeOutSine:   return Mathf.Sin(t * Mathf.PI / 2f);
-			case EaseType.easeInOutSine: return -(Mathf.Cos(Mathf.PI * t) - 1f) / 2f;
-			case EaseType.easeInQuad:    return t * t;
-			case EaseType.easeOutQuad:   return 1f - (1f - t) * (1f - t);
-			default:                     return t;
-		}
+		return type == EaseType.easeOutSine ? Mathf.Sin(t * Mathf.PI / 2f) : t;
 	}
 
 	/// <summary>The point at fraction f (0 to 1) of the polyline's length.</summary>
