@@ -147,6 +147,7 @@ public class ScreenTests
 		Assert.Equal("เกมใหม่", newGame.text);
 		Assert.Equal(ThaiFontAdjuster.Adjust("กด F เพื่อเปิดและปิดไฟฉาย\n\nกด X เพื่อสลับปืน"), tip.text);
 		Assert.Contains('\uF701', tip.text);
+		Assert.Equal("Thai", tip.trueTypeFont.name);
 		Assert.Same(th, logo.sprite2D);
 		Assert.Equal("Thai", PlayerPrefs.GetString("UNI_LOCALIZATION_CURRENT_LANGUAGE_SAVE_KEY"));
 
