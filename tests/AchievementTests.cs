@@ -1,6 +1,7 @@
 using Steamworks;
 using UnityEngine;
 using Xunit;
+using static Host;
 
 public class AchievementTests
 {
@@ -14,8 +15,6 @@ public class AchievementTests
 	}
 
 	static bool Achieved(string name) { bool done; SteamUserStats.GetAchievement(name, out done); return done; }
-
-	static int Stat(string name) { int value; SteamUserStats.GetStat(name, out value); return value; }
 
 	[Fact]
 	public void FiftiethZombieKillUnlocksZombieKillerAndStoresTheCount()

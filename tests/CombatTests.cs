@@ -1,10 +1,10 @@
 // Combat, enemies, spawning and items in level 1: the player's weapons, the buddy's aim, the enemies' AI and
 // health, the spawn zones, and the items, doors, supplies and hostages the player uses with E.
 using AutoLocalization;
-using Steamworks;
 using UnityEngine;
 using UnityEngine.AI;
 using Xunit;
+using static Host;
 
 public class CombatTests
 {
@@ -16,8 +16,6 @@ public class CombatTests
 		e.GetComponent<NavMeshAgent>().enabled = false;
 		return e;
 	}
-
-	static int Stat(string name) { int v; SteamUserStats.GetStat(name, out v); return v; }
 
 	static void Walk(Level level, Vector3 position) { level.player.transform.position = position; Engine.Step(); }
 
@@ -44,8 +42,6 @@ public class CombatTests
 		item.txtCanInteractItem = LocalizedTextKey.prompt_take_item;
 		return item;
 	}
-
-	static AudioSource Sfx { get { return AudioManager.audioManager.audioSourceUIFX; } }
 
 	// ---- 17. Combat ----
 
@@ -335,8 +331,6 @@ public class CombatTests
 	}
 
 	// ---- 21. Items and interaction ----
-
-	static int Played(AudioClip clip) { return Sfx.oneShots.FindAll(c => c == clip).Count; }
 
 	[Fact]
 	public void TakingADocumentStoresItAndCountsTheObjectiveOnce()

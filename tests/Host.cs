@@ -36,4 +36,12 @@ public static class Host
 	public static void Press(KeyCode key) { Input.PressKey(key); Engine.Step(); Input.ReleaseKey(key); Engine.Step(); }
 
 	public static T Find<T>() where T : Object { return Object.FindObjectOfType<T>(); }
+
+	public static string Scene() { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; }
+
+	/// <summary>The stat as the Steam stand-in holds it.</summary>
+	public static int Stat(string name) { int v; SteamUserStats.GetStat(name, out v); return v; }
+
+	/// <summary>How many times the UI sound source played the clip.</summary>
+	public static int Played(AudioClip clip) { return AudioManager.audioManager.audioSourceUIFX.oneShots.FindAll(c => c == clip).Count; }
 }

@@ -1,17 +1,12 @@
 // The level's HUD, missions, movement and health, played through level 1 as Gameplay builds it.
 using AutoLocalization;
-using Steamworks;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
+using static Host;
 
 public class MissionTests
 {
 	static void Kill(EnemyStat enemy) { enemy.TakeDamage(1000, enemy.transform.position); }
-
-	static int Stat(string name) { int v; SteamUserStats.GetStat(name, out v); return v; }
-
-	static string Scene() { return SceneManager.GetActiveScene().name; }
 
 	static float Alpha(GameObject panel) { return panel.GetComponent<UIPanel>().alpha; }
 

@@ -6,13 +6,10 @@ using Steamworks;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Host;
 
 public class ScreenTests
 {
-	static string Scene { get { return SceneManager.GetActiveScene().name; } }
-
-	static int Played(AudioClip clip) { return AudioManager.audioManager.audioSourceUIFX.oneShots.FindAll(c => c == clip).Count; }
-
 	/// <summary>Switches scene and runs the frame that starts the new scene's objects.</summary>
 	static T Open<T>(string scene) where T : UnityEngine.Object
 	{
@@ -23,8 +20,6 @@ public class ScreenTests
 	}
 
 	static int Pref(string key) { return PlayerPrefs.GetInt(key, -99); }
-
-	static int Stat(string name) { int v; SteamUserStats.GetStat(name, out v); return v; }
 
 	/// <summary>The bar is held at the end once it has been hidden and shown again, until the writer finishes.</summary>
 	static void Pins(UIScrollBar bar, Action update, Action writerFinished)
@@ -48,15 +43,15 @@ public class ScreenTests
 	{
 		Host.Fresh();
 		Scenes.Start();
-		Assert.Equal(Tags.SCENE_MAIN, Scene);
+		Assert.Equal(Tags.SCENE_MAIN, Scene());
 		GameObject managers = GameObject.Find("GameManager");
 		Engine.Step();
-		Assert.Equal(Tags.SCENE_MENU, Scene);
+		Assert.Equal(Tags.SCENE_MENU, Scene());
 		Assert.NotNull(Host.Find<MenuController>());
 
 		GameManager.SwitchScene(Tags.SCENE_STORE);
 		Engine.Step();
-		Assert.Equal(Tags.SCENE_STORE, Scene);
+		Assert.Equal(Tags.SCENE_STORE, Scene());
 		Assert.Null(Host.Find<MenuController>());
 		Assert.Same(managers, GameObject.Find("GameManager"));
 		Assert.Same(managers, GameData.gameData.gameObject);
@@ -72,7 +67,7 @@ public class ScreenTests
 		Assert.True(Application.quitRequested);
 		buttons.clickStart();
 		Engine.Step();
-		Assert.Equal("GamePlay", Scene);
+		Assert.Equal("GamePlay", Scene());
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -95,20 +90,20 @@ public class ScreenTests
 		menu.OnNewGame();
 		Assert.True(menu.pnCollider.activeSelf);
 		Engine.Step();
-		Assert.Equal(Tags.SCENE_INTRO, Scene);
+		Assert.Equal(Tags.SCENE_INTRO, Scene());
 		Assert.True(GameData.gameData.isNewGame);
 		Open<MenuController>(Tags.SCENE_MENU).OnTraining();
 		Engine.Step();
-		Assert.Equal(Tags.SCENE_LOADING, Scene);
+		Assert.Equal(Tags.SCENE_LOADING, Scene());
 		Assert.True(GameData.gameData.isTraining);
 		menu = Open<MenuController>(Tags.SCENE_MENU);
 		Assert.False(GameData.gameData.isTraining);
 		menu.OnOption();
 		Engine.Step();
-		Assert.Equal(Tags.SCENE_OPTIONS, Scene);
+		Assert.Equal(Tags.SCENE_OPTIONS, Scene());
 		Open<MenuController>(Tags.SCENE_MENU).OnCredit();
 		Engine.Step();
-		Assert.Equal(Tags.SCENE_CREDITS, Scene);
+		Assert.Equal(Tags.SCENE_CREDITS, Scene());
 
 		GameData.gameData.CreatedCharacter();
 		menu = Open<MenuController>(Tags.SCENE_MENU);
@@ -116,7 +111,7 @@ public class ScreenTests
 		Assert.Equal((Color)menu.enabledColor, menu.lblResume.color);
 		menu.OnResume();
 		Engine.Step();
-		Assert.Equal(Tags.SCENE_STORE, Scene);
+		Assert.Equal(Tags.SCENE_STORE, Scene());
 		Assert.False(GameData.gameData.isNewGame);
 		Open<MenuController>(Tags.SCENE_MENU).OnQuit();
 		Assert.True(Application.quitRequested);
@@ -193,7 +188,7 @@ public class ScreenTests
 		intro.OnSkip();
 		Assert.True(intro.pnCollider.activeSelf);
 		Engine.Step();
-		Assert.Equal(Tags.SCENE_CUSTOMIZE, Scene);
+		Assert.Equal(Tags.SCENE_CUSTOMIZE, Scene());
 		Assert.Equal(1, Played(AudioManager.audioManager.SoundFeed));
 		Assert.Empty(Engine.Errors);
 	}
@@ -245,7 +240,7 @@ public class ScreenTests
 
 		c.OnConfirm();
 		Engine.Step();
-		Assert.Equal(Tags.SCENE_STORE, Scene);
+		Assert.Equal(Tags.SCENE_STORE, Scene());
 		Assert.Equal(head, Pref(Tags.PF_Head));
 		Assert.Equal(legs, Pref(Tags.PF_Legs));
 		Assert.Equal(skin, Pref(Tags.PF_Skin));
@@ -318,7 +313,7 @@ public class ScreenTests
 
 		s.OnPlay();
 		Engine.Step();
-		Assert.Equal(Tags.SCENE_STORY, Scene);
+		Assert.Equal(Tags.SCENE_STORY, Scene());
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -358,7 +353,7 @@ public class ScreenTests
 
 		s.OnBack();
 		Engine.Step();
-		Assert.Equal(Tags.SCENE_MENU, Scene);
+		Assert.Equal(Tags.SCENE_MENU, Scene());
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -426,7 +421,7 @@ public class ScreenTests
 		Pins(story.vScrollbar, story.UpdateVerticalScrollbar, story.WriterFinished);
 		story.OnSkip();
 		Engine.Step();
-		Assert.Equal(Tags.SCENE_LOADING, Scene);
+		Assert.Equal(Tags.SCENE_LOADING, Scene());
 
 		SceneManager.sceneLoaded += (scene, mode) => { if (scene.name == Tags.SCENE_ENDSTORY) EndStory(); };
 		EndStoryController end = Open<EndStoryController>(Tags.SCENE_ENDSTORY);
@@ -437,7 +432,7 @@ public class ScreenTests
 		Pins(end.vScrollbar, end.UpdateVerticalScrollbar, end.WriterFinished);
 		end.OnSkip();
 		Engine.Step();
-		Assert.Equal(Tags.SCENE_MENU, Scene);
+		Assert.Equal(Tags.SCENE_MENU, Scene());
 		Assert.Equal(2, Played(AudioManager.audioManager.SoundFeed));
 		Assert.Empty(Engine.Errors);
 	}
@@ -449,15 +444,15 @@ public class ScreenTests
 		menu.OnTraining();
 		Engine.Step();
 		Engine.Run(0.9f);
-		Assert.Equal(Tags.SCENE_LOADING, Scene);
+		Assert.Equal(Tags.SCENE_LOADING, Scene());
 		Engine.Run(0.2f);
-		Assert.Equal(Tags.SCENE_GAMEPLAY0, Scene);
+		Assert.Equal(Tags.SCENE_GAMEPLAY0, Scene());
 
 		GameData.gameData.isTraining = false;
 		GameData.gameData.curLevel = 3;
 		Open<LoadingController>(Tags.SCENE_LOADING);
 		Engine.Run(1.1f);
-		Assert.Equal(Tags.SCENE_GAMEPLAY3, Scene);
+		Assert.Equal(Tags.SCENE_GAMEPLAY3, Scene());
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -489,7 +484,7 @@ public class ScreenTests
 		Assert.Equal(">>", c.lblSwitchButton.text);
 		c.OnBack();
 		Engine.Step();
-		Assert.Equal(Tags.SCENE_MENU, Scene);
+		Assert.Equal(Tags.SCENE_MENU, Scene());
 		Assert.Equal(1, Played(AudioManager.audioManager.SoundFeed));
 		Assert.Empty(Engine.Errors);
 	}
