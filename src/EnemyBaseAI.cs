@@ -684,6 +684,7 @@ public class EnemyBaseAI : MonoBehaviour
             isSetDest = true;
         }
         nav.speed = maxSpeed;
+        CancelInvoke("WaitStun");
         ChangeStates(States.Flee);
         Debug.Log("Flee");
     }

@@ -128,8 +128,8 @@ public class InteractManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Fills every WeaponLauncher under the player, then inventory slots 0 and 1. weaponInv needs
-	/// at least two entries, each with a WeaponLauncher.
+	/// Fills every WeaponLauncher under the player, then the carried primary and secondary weapons
+	/// (weaponInv indexed by the profile's weaponPri and weaponSec, as PlayerAttack draws them).
 	/// </summary>
 	void RefillSupplies(GameObject player)
 	{
@@ -142,10 +142,10 @@ public class InteractManager : MonoBehaviour {
 		}
 		
 		//Refill Primary Weapons.
-		WeaponLauncher primaryWeapon = player.GetComponent<PlayerAttack>().weaponInv[0].GetComponent<WeaponLauncher>();	
+		WeaponLauncher primaryWeapon = player.GetComponent<PlayerAttack>().weaponInv[player.GetComponent<PlayerProfile>().weaponPri].GetComponent<WeaponLauncher>();	
 		primaryWeapon.Ammo = primaryWeapon.AmmoMax;
 		
-		WeaponLauncher secondaryWeapon = player.GetComponent<PlayerAttack>().weaponInv[1].GetComponent<WeaponLauncher>();
+		WeaponLauncher secondaryWeapon = player.GetComponent<PlayerAttack>().weaponInv[player.GetComponent<PlayerProfile>().weaponSec].GetComponent<WeaponLauncher>();
 		secondaryWeapon.Ammo = secondaryWeapon.AmmoMax;
 		
 		// Clears hold-fire and flags a reload, then redraws the HUD so the new ammo counts show.

@@ -285,6 +285,28 @@ public class CombatTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	[Fact]
+	public void BossHitIntoAFleeBandWhileStunnedStillReachesItsFleePoint()
+	{
+		Level level = Gameplay.Start();
+		GameObject prefab = Gameplay.EnemyPrefab(EnemyBaseAI.EnemyType.Cyborg_Jason, level);
+		prefab.GetComponent<EnemyStat>().startingHealth = 1000;
+		EnemyStat jason = Object.Instantiate(prefab, new Vector3(20, 0, 30), Quaternion.identity).GetComponent<EnemyStat>();
+		EnemyBaseAI ai = jason.GetComponent<EnemyBaseAI>();
+		Engine.Step();
+		jason.TakeDamage(149, jason.transform.position);
+		Engine.Run(0.2f);
+		jason.TakeDamage(300, jason.transform.position);
+		Assert.Equal(EnemyBaseAI.States.Flee, ai.states);
+		Transform fleePoint = ai.target.transform;
+		for (int frame = 0; frame < 1500 && ai.states == EnemyBaseAI.States.Flee; frame++) Engine.Step();
+		Assert.Equal(EnemyBaseAI.States.Idle, ai.states);
+		Assert.True(Vector3.Distance(fleePoint.position, jason.transform.position) < 1);
+		Assert.NotSame(fleePoint.gameObject, ai.target);
+		Engine.Run(1f);
+		Assert.Empty(Engine.Errors);
+	}
+
 	// ---- 20. Spawning ----
 
 	static int Alive(EnemySpawnPt pt) { return pt.GetComponentsInChildren<EnemyStat>().Length; }
@@ -416,7 +438,7 @@ public class CombatTests
 	[Fact]
 	public void SwitchSlidesItsDoorAndSuppliesRefillTheWeapons()
 	{
-		Level level = Gameplay.Start();
+		Level level = Gameplay.Start(weaponPri: 3, weaponSec: 6);
 		InteractManager gate = Usable<InteractManager>("Gate", new Vector3(0, 0, 30), "");
 		gate.typeObject = InteractManager.eTypeObject.Door;
 		gate.gameObject.AddComponent<TweenPosition>().enabled = false;
@@ -442,11 +464,11 @@ public class CombatTests
 		Walk(level, supplies.transform.position);
 		for (int i = 0; i < 2; i++)
 		{
-			level.weapons[1].Ammo = 5;
+			level.weapons[6].Ammo = 5;
 			Host.Press(KeyCode.E);
 			Assert.Equal("30/30", level.gp.lblGun.text);
 			Assert.Equal("X 3", level.gp.lblGrenade.text);
-			Assert.Equal(30, level.weapons[1].Ammo);
+			Assert.Equal(30, level.weapons[6].Ammo);
 		}
 		Assert.Empty(Engine.Errors);
 	}

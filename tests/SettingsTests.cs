@@ -202,6 +202,7 @@ public class SettingsTests
 		Assert.Equal("R", opt.lblcInput[8].text);
 
 		opt.ChangeKey(reload, opt.lblcInput[8]);
+		Host.Press(KeyCode.Mouse1);
 		Host.Press(KeyCode.K);
 		Engine.Run(0.3f);
 		Assert.Equal("K", opt.lblcInput[8].text);

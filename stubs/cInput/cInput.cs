@@ -35,6 +35,8 @@ public static class cInput
 	static int scanSlot;
 	static bool isScanning;
 	static int scanStartFrame;
+	static bool scanMouseButtons;
+	static bool scanKeyboard;
 
 	// ---- setup ----
 
@@ -124,7 +126,8 @@ public static class cInput
 
 	// ---- rebinding ----
 
-	// The device filters are accepted as the callers pass them; any key or mouse button is taken.
+	// The scan takes a mouse button only with mouseBut and a keyboard key only with keyb; this stand-in
+	// has no joystick, and no axis is taken.
 	public static void ChangeKey(string action, int slot, bool mouseAx = false, bool mouseBut = true,
 		bool joyAx = false, bool joyBut = true, bool keyb = true)
 	{
@@ -135,6 +138,8 @@ public static class cInput
 		}
 		scanAction = a;
 		scanSlot = slot;
+		scanMouseButtons = mouseBut;
+		scanKeyboard = keyb;
 		scanStartFrame = Time.frameCount; // the click that started the scan is not taken as the new key
 		isScanning = true;
 	}
@@ -148,13 +153,16 @@ public static class cInput
 		}
 	}
 
-	// Called by the helper each frame: binds the first key pressed this frame to the scanned slot.
+	// Called by the helper each frame: binds the first key pressed this frame that the scan takes to the
+	// scanned slot; Escape ends the scan.
 	internal static void Scan()
 	{
 		if (!isScanning || scanAction == null || Time.frameCount == scanStartFrame)
 			return;
 		foreach (KeyCode code in Enum.GetValues(typeof(KeyCode))) {
 			if (code == KeyCode.None || !Input.GetKeyDown(code))
+				continue;
+			if (code != KeyCode.Escape && !(code >= KeyCode.Mouse0 && code <= KeyCode.Mouse6 ? scanMouseButtons : scanKeyboard))
 				continue;
 			if (code != KeyCode.Escape) {
 				scanAction.keys[scanSlot] = code.ToString();
