@@ -88,14 +88,14 @@ public class EnemyAttack : MonoBehaviour
             transform.LookAt(objPlayer.transform);
         }
 
-        StopCoroutine(SendDamage(0));
+        StopCoroutine("SendDamage");
         // Damage is delayed 0.4 seconds to match the animation, and lands only if the player is
         // still inside the trigger then.
-        StartCoroutine(SendDamage(0.4f));
+        StartCoroutine("SendDamage", 0.4f);
 
-        StopCoroutine(HoldAttack(0.0f));
+        StopCoroutine("HoldAttack");
         // After one second the enemy resumes chasing, but only if its agent is still enabled.
-        StartCoroutine(HoldAttack(1.0f));
+        StartCoroutine("HoldAttack", 1.0f);
 
         if(audioSource && attSound.Length>0)
         {

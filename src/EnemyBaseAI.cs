@@ -309,9 +309,8 @@ public class EnemyBaseAI : MonoBehaviour
             // random pos
             Vector3 randomDirection = Random.insideUnitSphere * randomPosRange;
             NavMeshHit hit;
-            // The area mask is built from the cost of area 0 cast to int, and the hit is used even
-            // if sampling fails.
-            NavMesh.SamplePosition(transform.position + randomDirection, out hit, randomPosRange, (int)NavMesh.GetAreaCost(0));
+            // The hit is used even if sampling fails.
+            NavMesh.SamplePosition(transform.position + randomDirection, out hit, randomPosRange, NavMesh.AllAreas);
             
             nav.destination = hit.position;
             ChangeStates(States.Wander);
@@ -636,7 +635,7 @@ public class EnemyBaseAI : MonoBehaviour
     {
         Vector3 randomDirection = Random.insideUnitSphere * randomPosRange;
         NavMeshHit hit;
-        NavMesh.SamplePosition(transform.position + randomDirection, out hit, randomPosRange, (int)NavMesh.GetAreaCost(0));
+        NavMesh.SamplePosition(transform.position + randomDirection, out hit, randomPosRange, NavMesh.AllAreas);
         int id = Random.Range(0, 2);
         if (id == 0)
         {
@@ -740,9 +739,8 @@ public class EnemyBaseAI : MonoBehaviour
         {
             float acc = anim.GetFloat("Speed");
             acc -= Time.deltaTime * accSpeed;
-            // The check reads the value from before the step, so this only snaps when there is no
-            // overshoot and a frame can step past newSpeed.
-            if (anim.GetFloat("Speed") <= newSpeed)
+            // A step that reaches or passes newSpeed snaps to it.
+            if (acc <= newSpeed)
             {
                 acc = newSpeed;
             }
@@ -752,7 +750,7 @@ public class EnemyBaseAI : MonoBehaviour
         {
             float acc = anim.GetFloat("Speed");
             acc += Time.deltaTime * accSpeed;
-            if (anim.GetFloat("Speed") >= newSpeed)
+            if (acc >= newSpeed)
             {
                 acc = newSpeed;
             }

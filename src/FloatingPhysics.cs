@@ -14,6 +14,6 @@ public class FloatingPhysics : MonoBehaviour
     {
         // Spins at (int)(30 × horizontal) degrees per second. For example, horizontal 1.5 gives
         // 45.
-        transform.Rotate(Vector3.forward * Time.smoothDeltaTime * (int)(30 * horizontal));
+        transform.Rotate(Vector3.forward * Time.deltaTime * (int)(30 * horizontal));
     }
 }

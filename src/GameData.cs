@@ -153,9 +153,9 @@ public class GameData : MonoBehaviour{
                 this.curLevel = 1;
                 PlayerPrefs.SetInt(Tags.GD_CURRENT_LEVEL, this.curLevel);
                 this.isNewGame = true;
-                // Only the field is cleared here; the saved created-character flag stays 1 until
-                // something else overwrites it, so LoadGameData reads it back as true.
+                // The saved created-character flag is cleared too, so LoadGameData reads it back as false.
                 this.createdChar = false;
+                PlayerPrefs.SetInt(Tags.GD_CreatedChar, this.createdChar ? 1 : 0);
             }else{
                 this.curLevel = this.startAtLevel;
                 PlayerPrefs.SetInt(Tags.GD_CURRENT_LEVEL, this.curLevel);

@@ -87,7 +87,7 @@ public class Hostage : MonoBehaviour {
 
 		// If no NavMesh point is found within range, hit.position is left at its default and the
 		// agent is sent there.
-		NavMesh.SamplePosition( transform.position + randomPos, out hit , randomPosRange, (int)NavMesh.GetAreaCost(0));
+		NavMesh.SamplePosition( transform.position + randomPos, out hit , randomPosRange, NavMesh.AllAreas);
 
 		nav.destination = hit.position;
 
@@ -217,7 +217,7 @@ public class Hostage : MonoBehaviour {
 	void SetTargets(){
 
 		NavMeshHit hit;
-		NavMesh.SamplePosition( targetSafe.position, out hit, 1, (int)NavMesh.GetAreaCost(0));
+		NavMesh.SamplePosition( targetSafe.position, out hit, 1, NavMesh.AllAreas);
 
 		nav.destination = hit.position;
 

@@ -311,7 +311,8 @@ public class OptionController : MonoBehaviour {
 		isFullscreen = gameSettings.fullscreen;
 		isVSync = gameSettings.vSync;
 		isSeeThrough = gameSettings.seeThrough;
-		OnApply ();
+		// Video choices are applied only with their save, so the saved ones are already applied;
+		// nothing is applied or saved here, so the audio panel's unsaved volumes stay unsaved.
 
 		lstResolution.value = lstRes [resolutionID].ToString ();
 		lstAntialiasing.value = lstAntialiasing.items [antialiasingID];
@@ -327,7 +328,11 @@ public class OptionController : MonoBehaviour {
 		masterVol = gameSettings.masterVol;
 		musicVol = gameSettings.musicVol;
 		soundVol = gameSettings.soundVol;
-		OnApply ();
+		// Only the saved volumes are applied, and nothing is saved, so the video panel's choices
+		// stay as they were.
+		AudioListener.volume = masterVol;
+		AudioManager.audioManager.maxVolume = musicVol;
+		AudioManager.audioManager.sfxVolume = soundVol;
 
 		slbMasterVol.value = masterVol;
 		slbMusicVol.value = musicVol;

@@ -381,6 +381,15 @@ public class PlayerAttack : MonoBehaviour {
 								timeSeek = timeReadySeek;
 							}
 						}
+					}else if(!seek)
+					{
+						// A locked target destroyed before its death was seen is lost the same way.
+						lockTarget = null;
+						seek = true;
+						objInRange = null;
+						CancelInvoke("DelayShoot");
+						delayShoot = false;
+						timeSeek = timeReadySeek;
 					}
 				}
 			}

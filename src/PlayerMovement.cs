@@ -142,7 +142,7 @@ public class PlayerMovement : MonoBehaviour {
 			// about 30 units. If sampling fails, hit.position is not a valid navmesh point.
 			Vector3 randomPosition = Random.insideUnitSphere * 15;
 			NavMeshHit hit;
-			NavMesh.SamplePosition( transform.position + randomPosition, out hit, 15, (int)NavMesh.GetAreaCost(0) );
+			NavMesh.SamplePosition( transform.position + randomPosition, out hit, 15, NavMesh.AllAreas );
 			targetMove = hit.position;
 			nav.stoppingDistance = 1;
 			nav.destination = targetMove;
@@ -233,8 +233,8 @@ public class PlayerMovement : MonoBehaviour {
 					} else {
 						if (playerAttack.lockTarget) {
 							// The companion's aim point is the target's Rigidbody centre of mass
-							// added to its position, so every target needs a Rigidbody.
-							UpdatePlaneAI (playerAttack.lockTarget.transform.position + playerAttack.lockTarget.GetComponent<Rigidbody>().centerOfMass);
+							// in world space, so every target needs a Rigidbody.
+							UpdatePlaneAI (playerAttack.lockTarget.GetComponent<Rigidbody>().worldCenterOfMass);
 						} else {
 							// With no target, the companion follows the mouse aim only while the
 							// leader moves faster than 0.3 and is within 30 units.
@@ -265,9 +265,8 @@ public class PlayerMovement : MonoBehaviour {
 			objCursor.transform.position = hit.point;
 		}
 
-		// This compares a layer mask with a layer index, so it is true only when the mask's bit
-		// value equals that index.
-		if (layerMask == LayerMask.NameToLayer("Zombie")) {
+		// True when the mask is the Zombie layer's alone, as the aim mask is.
+		if (layerMask == 1 << LayerMask.NameToLayer("Zombie")) {
 			// Moving the smoothed cursor by at most speedRotWeapon (100) per second eases the IK
 			// aim towards the hit point.
 			objCursorTran.transform.position = Vector3.MoveTowards (objCursorTran.transform.position, objCursor.transform.position, speedRotWeapon * Time.deltaTime);
@@ -311,7 +310,7 @@ public class PlayerMovement : MonoBehaviour {
 			objCursor.transform.position = hit.point;
 		}
 
-		if (layerMask == LayerMask.NameToLayer("Zombie")) {
+		if (layerMask == 1 << LayerMask.NameToLayer("Zombie")) {
 			objCursorTran.transform.position = Vector3.MoveTowards (objCursorTran.transform.position, objCursor.transform.position, speedRotWeapon * Time.deltaTime);
 			objCursorTran.transform.position = new Vector3 (objCursorTran.transform.position.x, 0, objCursorTran.transform.position.z);
 		} else {
@@ -341,7 +340,7 @@ public class PlayerMovement : MonoBehaviour {
 
 			objCursor.transform.position = targetPos;
 
-			if (layerMask == LayerMask.NameToLayer("Zombie")) {
+			if (layerMask == 1 << LayerMask.NameToLayer("Zombie")) {
 				objCursorTran.transform.position = Vector3.MoveTowards (objCursorTran.transform.position, objCursor.transform.position, speedRotWeapon * Time.deltaTime);
 				objCursorTran.transform.position = new Vector3 (objCursorTran.transform.position.x, 0, objCursorTran.transform.position.z);
 			} else {

@@ -65,8 +65,6 @@ public class PlayerStat : MonoBehaviour {
 			tweenAlpha.ResetToBeginning();
 			tweenAlpha.enabled = true;
 		}
-
-		TakeDamage();
 	}
 
 	public void UpdateUIBar() {

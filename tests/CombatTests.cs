@@ -175,6 +175,16 @@ public class CombatTests
 		Engine.Run(0.6f);
 		Assert.True(buddy.weapon.Ammo < 30);
 		Assert.True(live.currentHealth < 100);
+
+		// Told to aim at the cursor while its locked target dies and is removed, it searches again afterwards.
+		Input.PressKey(KeyCode.Space);
+		live.TakeDamage(100, live.transform.position);
+		Engine.Run(10.5f);
+		Input.ReleaseKey(KeyCode.Space);
+		Assert.True(live == null);
+		EnemyStat next = Standing(EnemyBaseAI.EnemyType.Zombie, level, new Vector3(-2, 0, 8));
+		Engine.Run(4f);
+		Assert.Equal(next.gameObject, buddy.lockTarget);
 		Assert.Empty(Engine.Errors);
 	}
 

@@ -265,8 +265,10 @@ public class MissionTests
 		Assert.Equal(0.7f, stat.pbHealth.value, 3);
 		Assert.True(stat.tweenAlpha.enabled);
 		Assert.True(level.player.GetComponent<Animator>().IsTriggerSet("TakeDamage"));
+		level.player.GetComponent<Animator>().ResetTrigger("TakeDamage");
 		stat.IncHealth(50);
 		Assert.Equal(1f, stat.pbHealth.value, 3);
+		Assert.False(level.player.GetComponent<Animator>().IsTriggerSet("TakeDamage"));
 
 		PlayerStat buddy = level.buddies[0].GetComponent<PlayerStat>();
 		buddy.ApplyDamage(150);

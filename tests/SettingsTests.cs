@@ -185,6 +185,13 @@ public class SettingsTests
 		Assert.Equal(0.8f, PlayerPrefs.GetFloat(Tags.PF_FlSoundVol));
 		Assert.Equal("4x", opt.lstAntialiasing.value);
 
+		// A volume moved but not applied stays unsaved when the video panel is dismissed.
+		opt.slbMasterVol.value = 0.3f; opt.OnMasterVolume();
+		ShowPanel(opt, 0);
+		opt.OnDismiss();
+		Assert.Equal(0.8f, PlayerPrefs.GetFloat(Tags.PF_FlMasterVol));
+		Assert.Equal(0.3f, AudioListener.volume);
+
 		// Controls: the tab buttons are locked while the panel shows.
 		ShowPanel(opt, 2);
 		Assert.All(opt.btn, b => Assert.False(b.GetComponent<UIButton>().isEnabled));

@@ -15,6 +15,7 @@ namespace UnityEngine.AI
 	public static class NavMesh
 	{
 		public static int pathfindingIterationsPerFrame = 100;
+		public const int AllAreas = -1;
 
 		/// <summary>The point on the floor below or above the source, if the floor is within maxDistance of it.</summary>
 		public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
@@ -24,9 +25,6 @@ namespace UnityEngine.AI
 			if (!hit.hit) hit.position = Vector3.zero;
 			return hit.hit;
 		}
-
-		/// <summary>Every area costs 1 on this floor.</summary>
-		public static float GetAreaCost(int areaIndex) { return 1f; }
 	}
 
 	public class NavMeshAgent : Behaviour

@@ -281,6 +281,14 @@ namespace UnityEngine
 			return c;
 		}
 
+		/// <summary>Starts the named coroutine method with its one argument; StopCoroutine(name) stops it.</summary>
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, string name, object value)
+		{
+			Coroutine c = StartCoroutine(owner, (IEnumerator)FindMethod(owner.GetType(), name, 1).Invoke(owner, new[] { value }));
+			if (c != null) c.name = name;
+			return c;
+		}
+
 		static void Advance(Coroutine c)
 		{
 			bool more;

@@ -50,7 +50,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; private set; }
-		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
 		public static float timeScale = 1f;

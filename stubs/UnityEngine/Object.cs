@@ -186,6 +186,8 @@ namespace UnityEngine
 		/// <summary>Stops only the very enumerator passed; a new enumerator of the same method stops nothing.</summary>
 		public void StopCoroutine(IEnumerator routine) { Engine.coroutines.RemoveAll(c => c.owner == this && ReferenceEquals(c.routine, routine)); }
 		public void StopCoroutine(Coroutine routine) { Engine.coroutines.Remove(routine); }
+		public Coroutine StartCoroutine(string methodName, object value) { return Engine.StartCoroutine(this, methodName, value); }
+		public void StopCoroutine(string methodName) { Engine.coroutines.RemoveAll(c => c.owner == this && c.name == methodName); }
 		public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
 
 		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Time.time + time, rate = -1 }); }
@@ -204,6 +206,7 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
+		internal string name;
 		internal float resumeAt;
 		internal int lastFrame;
 	}

@@ -72,6 +72,7 @@ namespace UnityEngine
 		public bool isKinematic, detectCollisions = true;
 		public float mass = 1f;
 		public Vector3 centerOfMass, velocity;
+		public Vector3 worldCenterOfMass { get { return transform.TransformPoint(centerOfMass); } }
 		/// <summary>Pushes the body away from the explosion, weaker with distance, nothing beyond the radius.</summary>
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0f)
 		{
