@@ -94,7 +94,7 @@ public class EnemyStat : MonoBehaviour
 
         // Bones start kinematic and without collisions so the animator drives the body until death
         // switches it to physics.
-        DisbledBone();
+        DisabledBone();
     }
 
     public void EnabledBone()
@@ -131,7 +131,7 @@ public class EnemyStat : MonoBehaviour
         }
     }
 
-    private void DisbledBone()
+    private void DisabledBone()
     {
         foreach (Collider col in boneNew)
         {

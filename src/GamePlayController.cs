@@ -103,7 +103,7 @@ public class GamePlayController : MonoBehaviour {
 	/// id indexes spUIWeapon. The alpha and position tweens are rewound and re-enabled, so the icon
 	/// animates on every swap, even if the last tween already finished.
 	/// </summary>
-	public void SwabGun(int id)
+	public void SwapGun(int id)
 	{
 		spGun.sprite2D =  spUIWeapon[id];
 		spGun.gameObject.GetComponent<TweenAlpha>().ResetToBeginning();

@@ -78,7 +78,7 @@ public class ItemManager : MonoBehaviour
 								// Disabling the trigger stops later enter events from showing the
 								// prompt again.
 								sphereCollider.enabled = false;
-								missionManager.AddCompeted (itemName);
+								missionManager.AddCompleted (itemName);
                         GameData.gameData.DiscoveredRS();
 
                         AudioManager.audioManager.audioSourceUIFX.PlayOneShot(AudioManager.audioManager.SoundAct_Doc, AudioManager.audioManager.sfxVolume);
@@ -91,13 +91,13 @@ public class ItemManager : MonoBehaviour
 								bCompleted = true;
 								lblDetail.enabled = false;
 								sphereCollider.enabled = false;
-								missionManager.AddCompeted (itemName);
+								missionManager.AddCompleted (itemName);
 
                     		AudioManager.audioManager.audioSourceUIFX.PlayOneShot(AudioManager.audioManager.SoundAct_Burn, AudioManager.audioManager.sfxVolume);
                             
 						}
 						break;
-				// MoneyBag and HealthPack never call AddCompeted, so collecting them does not
+				// MoneyBag and HealthPack never call AddCompleted, so collecting them does not
 				// count toward mission goals.
 				case eTypeItem.MoneyBag:
 						if (cInput.GetKeyDown ("Interaction") && isInteract && isCanGetItem && !bCompleted) {
@@ -125,7 +125,7 @@ public class ItemManager : MonoBehaviour
 								bCompleted = true;
 								lblDetail.enabled = false;
 								sphereCollider.enabled = false;
-								missionManager.AddCompeted (itemName);
+								missionManager.AddCompleted (itemName);
                             AudioManager.audioManager.audioSourceUIFX.PlayOneShot(AudioManager.audioManager.SoundAct_Chk, AudioManager.audioManager.sfxVolume);
 						}
 						break;
@@ -135,7 +135,7 @@ public class ItemManager : MonoBehaviour
 								bCompleted = true;
 								lblDetail.enabled = false;
 								sphereCollider.enabled = false;
-								missionManager.AddCompeted (itemName);
+								missionManager.AddCompleted (itemName);
                             AudioManager.audioManager.audioSourceUIFX.PlayOneShot(AudioManager.audioManager.SoundAct_Radio, AudioManager.audioManager.sfxVolume);
 						}
 						break;
@@ -145,7 +145,7 @@ public class ItemManager : MonoBehaviour
 								bCompleted = true;
 								lblDetail.enabled = false;
 								sphereCollider.enabled = false;
-								missionManager.AddCompeted (itemName);
+								missionManager.AddCompleted (itemName);
 
                             AudioManager.audioManager.audioSourceUIFX.PlayOneShot(AudioManager.audioManager.SoundAct_Chk, AudioManager.audioManager.sfxVolume);
 
@@ -158,10 +158,10 @@ public class ItemManager : MonoBehaviour
 								lblDetail.enabled = false;
 								sphereCollider.enabled = false;
 						
-								// The last point is stored before AddCompeted, so anything that
+								// The last point is stored before AddCompleted, so anything that
 								// runs on completion already sees the helicopter position.
 								missionManager.vecGetLastPoint = new Vector3 (gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z);
-								missionManager.AddCompeted (itemName);
+								missionManager.AddCompleted (itemName);
 
 						GameData.gameData.LuckyMan();
                             AudioManager.audioManager.audioSourceUIFX.PlayOneShot(AudioManager.audioManager.SoundAct_Chk, AudioManager.audioManager.sfxVolume);
@@ -174,7 +174,7 @@ public class ItemManager : MonoBehaviour
 								bCompleted = true;
 								lblDetail.enabled = false;
 								sphereCollider.enabled = false;
-								missionManager.AddCompeted (itemName);
+								missionManager.AddCompleted (itemName);
 							   AudioManager.audioManager.audioSourceUIFX.PlayOneShot(AudioManager.audioManager.SoundAct_Map, AudioManager.audioManager.sfxVolume);
 						}
 						break;
@@ -184,7 +184,7 @@ public class ItemManager : MonoBehaviour
 								bCompleted = true;
 								lblDetail.enabled = false;
 								sphereCollider.enabled = false;
-								missionManager.AddCompeted (itemName);
+								missionManager.AddCompleted (itemName);
 							AudioManager.audioManager.audioSourceUIFX.PlayOneShot(AudioManager.audioManager.SoundAct_Com, AudioManager.audioManager.sfxVolume);
 						}
 						break;
@@ -194,7 +194,7 @@ public class ItemManager : MonoBehaviour
 								bCompleted = true;
 								lblDetail.enabled = false;
 								sphereCollider.enabled = false;
-								missionManager.AddCompeted (itemName);
+								missionManager.AddCompleted (itemName);
 							AudioManager.audioManager.audioSourceUIFX.PlayOneShot(AudioManager.audioManager.SoundAct_Water, AudioManager.audioManager.sfxVolume);
 						}
 						break;
@@ -204,7 +204,7 @@ public class ItemManager : MonoBehaviour
 								bCompleted = true;
 								lblDetail.enabled = false;
 								sphereCollider.enabled = false;
-								missionManager.AddCompeted (itemName);
+								missionManager.AddCompleted (itemName);
 							AudioManager.audioManager.audioSourceUIFX.PlayOneShot(AudioManager.audioManager.SoundAct_Fuel, AudioManager.audioManager.sfxVolume);
 						}
 						break;
@@ -214,7 +214,7 @@ public class ItemManager : MonoBehaviour
 								bCompleted = true;
 								lblDetail.enabled = false;
 								sphereCollider.enabled = false;
-								missionManager.AddCompeted (itemName);
+								missionManager.AddCompleted (itemName);
 							AudioManager.audioManager.audioSourceUIFX.PlayOneShot(AudioManager.audioManager.SoundAct_Item, AudioManager.audioManager.sfxVolume);
 
 						}
@@ -225,7 +225,7 @@ public class ItemManager : MonoBehaviour
 								bCompleted = true;
 								lblDetail.enabled = false;
 								sphereCollider.enabled = false;
-								missionManager.AddCompeted (itemName);
+								missionManager.AddCompleted (itemName);
 							AudioManager.audioManager.audioSourceUIFX.PlayOneShot(AudioManager.audioManager.SoundAct_Host, AudioManager.audioManager.sfxVolume);
 
 						}

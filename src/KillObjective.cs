@@ -48,7 +48,7 @@ public class KillObjective : MonoBehaviour {
 		if (minipoint)
 			minipoint.HidePoint();
 
-		missionManager.AddCompeted(itemName);
+		missionManager.AddCompleted(itemName);
 	}
 
 

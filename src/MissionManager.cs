@@ -159,7 +159,7 @@ public class MissionManager : MonoBehaviour {
 	/// same name count together. Finished ones are skipped, which keeps ctObjective from passing
 	/// maxObjective.
 	/// </summary>
-	public void AddCompeted(string itemName){
+	public void AddCompleted(string itemName){
 		foreach(clsObjective obj in Objective){
 			if (!obj.isCompleted && obj.itemName == itemName) {
 				obj.ctObjective++;

@@ -248,9 +248,9 @@ public class OptionController : MonoBehaviour {
 	public void OnDefault(){
 		AudioManager.audioManager.audioSourceUIFX.PlayOneShot (AudioManager.audioManager.SoundCompleteObj, AudioManager.audioManager.sfxVolume);
 		if (pnCurrent == 0) {
-			LoadVideoDefualt ();
+			LoadVideoDefault ();
 		} else if (pnCurrent == 1) {
-			LoadAudioDefualt ();
+			LoadAudioDefault ();
 		} else if (pnCurrent == 2) {
 			cInput.Clear ();
 			cInput.ResetInputs ();
@@ -367,7 +367,7 @@ public class OptionController : MonoBehaviour {
 		slbSoundVol.value = soundVol;
 	}
 
-	void LoadVideoDefualt(){
+	void LoadVideoDefault(){
 		// Takes the last filtered entry as the highest, which assumes Screen.resolutions lists
 		// sizes in ascending order.
 		resolutionID = lstRes.Count - 1; // Best Res
@@ -390,7 +390,7 @@ public class OptionController : MonoBehaviour {
 		chkSeeThrough.value = isSeeThrough;
 	}
 
-	void LoadAudioDefualt(){
+	void LoadAudioDefault(){
 		masterVol = 0.8f;
 		musicVol = 0.8f;
 		soundVol = 0.8f;

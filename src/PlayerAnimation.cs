@@ -105,40 +105,40 @@ public class PlayerAnimation : MonoBehaviour
 		anim.SetTrigger("Die");
 	}
 
-		public void UpdateAnimater_Shoot () {
+		public void UpdateAnimator_Shoot () {
 		
 				anim.SetTrigger("Shoot");
 		}
 
-		public void UpdateAnimater_Reload () {
+		public void UpdateAnimator_Reload () {
 		
 					anim.SetTrigger("Reload");
 		}
 
-		public void UpdateAnimater_ThrowG () {
+		public void UpdateAnimator_ThrowG () {
 		
 		anim.SetTrigger("ThrowG");
 	}
 
-			public void UpdateAnimater_Assault () {
+			public void UpdateAnimator_Assault () {
 
 					// WeaponID values 0 to 3 stand for assault, rifle, heavy and RPG and must
 					// match the Animator's transitions.
 					anim.SetInteger("WeaponID",0);
 		}
 		
-			public void UpdateAnimater_Rifle () {
+			public void UpdateAnimator_Rifle () {
 		
 					anim.SetInteger("WeaponID",1);
 		
 		}
 		
-			public void UpdateAnimater_Heavy () {
+			public void UpdateAnimator_Heavy () {
 		
 					anim.SetInteger("WeaponID",2);
 		}
 
-					public void UpdateAnimater_RPG () {
+					public void UpdateAnimator_RPG () {
 		
 					anim.SetInteger("WeaponID",3);
 		}

@@ -104,16 +104,16 @@ public class PlayerAttack : MonoBehaviour {
             switch (weapon.weaponType)
             {
                 case WeaponLauncher.eWeaponType.Assault:
-                    playerAnimation.UpdateAnimater_Assault();
+                    playerAnimation.UpdateAnimator_Assault();
                     break;
                 case WeaponLauncher.eWeaponType.Rifle:
-                    playerAnimation.UpdateAnimater_Rifle();
+                    playerAnimation.UpdateAnimator_Rifle();
                     break;
                 case WeaponLauncher.eWeaponType.Heavy:
-                    playerAnimation.UpdateAnimater_Heavy();
+                    playerAnimation.UpdateAnimator_Heavy();
                     break;
                 case WeaponLauncher.eWeaponType.Rpg:
-                    playerAnimation.UpdateAnimater_RPG();
+                    playerAnimation.UpdateAnimator_RPG();
                     break;
                 default:
                     break;
@@ -131,16 +131,16 @@ public class PlayerAttack : MonoBehaviour {
             switch (weapon.weaponType)
             {
                 case WeaponLauncher.eWeaponType.Assault:
-                    playerAnimation.UpdateAnimater_Assault();
+                    playerAnimation.UpdateAnimator_Assault();
                     break;
                 case WeaponLauncher.eWeaponType.Rifle:
-                    playerAnimation.UpdateAnimater_Rifle();
+                    playerAnimation.UpdateAnimator_Rifle();
                     break;
                 case WeaponLauncher.eWeaponType.Heavy:
-                    playerAnimation.UpdateAnimater_Heavy();
+                    playerAnimation.UpdateAnimator_Heavy();
                     break;
                 case WeaponLauncher.eWeaponType.Rpg:
-                    playerAnimation.UpdateAnimater_RPG();
+                    playerAnimation.UpdateAnimator_RPG();
                     break;
                 default:
                     break;
@@ -172,16 +172,16 @@ public class PlayerAttack : MonoBehaviour {
         switch (weapon.weaponType)
         {
             case WeaponLauncher.eWeaponType.Assault:
-                playerAnimation.UpdateAnimater_Assault();
+                playerAnimation.UpdateAnimator_Assault();
                 break;
             case WeaponLauncher.eWeaponType.Rifle:
-                playerAnimation.UpdateAnimater_Rifle();
+                playerAnimation.UpdateAnimator_Rifle();
                 break;
             case WeaponLauncher.eWeaponType.Heavy:
-                playerAnimation.UpdateAnimater_Heavy();
+                playerAnimation.UpdateAnimator_Heavy();
                 break;
             case WeaponLauncher.eWeaponType.Rpg:
-                playerAnimation.UpdateAnimater_RPG();
+                playerAnimation.UpdateAnimator_RPG();
                 break;
             default:
                 break;
@@ -192,13 +192,13 @@ public class PlayerAttack : MonoBehaviour {
             weaponInv[playerProfile.weaponSec].SetActive(false);
             weaponInv[playerProfile.weaponPri].SetActive(true);
 
-            gpController.SwabGun(playerProfile.weaponPri);
+            gpController.SwapGun(playerProfile.weaponPri);
         }else
         {
             weaponInv[playerProfile.weaponPri].SetActive(false);
             weaponInv[playerProfile.weaponSec].SetActive(true);
 
-            gpController.SwabGun(playerProfile.weaponSec);
+            gpController.SwapGun(playerProfile.weaponSec);
         }
     }
 
@@ -469,7 +469,7 @@ public class PlayerAttack : MonoBehaviour {
 
 			if(weapon.bulletOut)
 			{
-				playerAnimation.UpdateAnimater_Shoot();
+				playerAnimation.UpdateAnimator_Shoot();
 			}
 
 			// Emptying a non-RPG weapon starts a reload automatically; an RPG on zero ammo stays
@@ -489,7 +489,7 @@ public class PlayerAttack : MonoBehaviour {
 		//Reload
 		if (reload) {
 			weapon.Reload ();
-			playerAnimation.UpdateAnimater_Reload ();
+			playerAnimation.UpdateAnimator_Reload ();
 			reload = false;
 			checkingReload = true;
 		}
@@ -512,7 +512,7 @@ public class PlayerAttack : MonoBehaviour {
 		{
 			if(!grenade.Throwing && grenade.Ammo > 0)
 			{
-				playerAnimation.UpdateAnimater_ThrowG ();
+				playerAnimation.UpdateAnimator_ThrowG ();
 				throwG = false;
 				throwing = true;
 				CancelInvoke ("AutoReadyThrow");

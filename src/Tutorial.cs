@@ -51,7 +51,7 @@ public class Tutorial : MonoBehaviour {
 	/// Steps call this and then increment stepTutorial, so NextStep a second later shows the new
 	/// step.
 	/// </summary>
-	public void HideTuturial () {
+	public void HideTutorial () {
 
 		lblContent.text = string.Empty;
 		Invoke("NextStep", 1f);

@@ -45,7 +45,7 @@ public class TutorialBuddyMoveToPt : DataTutorial {
 
 				if( pressed_G && isToDestPoint && isCall){
 					isCompleted = true;
-					Tutorial.instance.HideTuturial();
+					Tutorial.instance.HideTutorial();
 					Tutorial.instance.stepTutorial ++;
 				}
 			}

@@ -39,7 +39,7 @@ public class TutorialCamera : DataTutorial {
 			// Sits outside the step check, but the flags can only be set during step 2.
 			if(rotateCam && zoomCam){
 				isCompleted = true;
-				Tutorial.instance.HideTuturial();
+				Tutorial.instance.HideTutorial();
 				Tutorial.instance.stepTutorial ++;
 			}
 

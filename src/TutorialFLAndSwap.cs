@@ -29,7 +29,7 @@ public class TutorialFLAndSwap : DataTutorial {
 							
 				if( pressed_F && pressed_X){
 					isCompleted = true;
-					Tutorial.instance.HideTuturial();
+					Tutorial.instance.HideTutorial();
 					Tutorial.instance.stepTutorial ++;
 				}
 			}

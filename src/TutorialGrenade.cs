@@ -31,7 +31,7 @@ public class TutorialGrenade : DataTutorial {
 
 						isCompleted = true;
 						Tutorial.instance.CallHeli();
-						Tutorial.instance.HideTuturial();
+						Tutorial.instance.HideTutorial();
 						Tutorial.instance.stepTutorial ++;
 					}
 				}

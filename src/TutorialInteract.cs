@@ -33,7 +33,7 @@ public class TutorialInteract : DataTutorial {
 						objGreenPoint.SetActive(false);
 
 						isCompleted = true;
-						Tutorial.instance.HideTuturial();
+						Tutorial.instance.HideTutorial();
 						Tutorial.instance.stepTutorial ++;
 
 						buddy.GetComponent<PlayerAttack>().playerHoldFire = false;

@@ -35,7 +35,7 @@ public class TutorialMovement : DataTutorial {
 				
 				if(pressed_W && pressed_A && pressed_S && pressed_D){
 					isCompleted = true;
-					Tutorial.instance.HideTuturial();
+					Tutorial.instance.HideTutorial();
 					Tutorial.instance.stepTutorial ++;
 				}
 			}

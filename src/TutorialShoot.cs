@@ -28,7 +28,7 @@ public class TutorialShoot : DataTutorial {
 					objGreenPoint.SetActive(false);
 
 					isCompleted = true;
-					Tutorial.instance.HideTuturial();
+					Tutorial.instance.HideTutorial();
 					Tutorial.instance.stepTutorial ++;
 				}
 			}

@@ -152,30 +152,30 @@ public class MissionTests
 		mm.Objective = new[] { zombies, docs };
 		Engine.Step();
 
-		mm.AddCompeted("zombie");
+		mm.AddCompleted("zombie");
 		Assert.Equal("Kill zombies (0/4)", zombies.lblRemaining.text);
-		mm.AddCompeted("Zombie");
+		mm.AddCompleted("Zombie");
 		Assert.Equal("Kill zombies (1/4)", zombies.lblRemaining.text);
 		Assert.Equal("I found a document. Keep looking.", mm.lblTextBR.text);
-		mm.AddCompeted("Zombie");
+		mm.AddCompleted("Zombie");
 		Assert.Equal("I found a document. Keep looking.", mm.lblTextBR.text);
-		mm.AddCompeted("Zombie");
+		mm.AddCompleted("Zombie");
 		Assert.Equal("The hostage is safe. Stay close to me.", mm.lblTextBR.text);
 
 		// The document objective finishes first and keeps the point where it finished for the goal.
 		mm.vecGetLastPoint = new Vector3(12, 0, 6);
-		mm.AddCompeted("Document");
+		mm.AddCompleted("Document");
 		mm.vecGetLastPoint = new Vector3(-5, 0, -5);
 		Assert.Equal("Find documents (1/1)", docs.lblRemaining.text);
 		Assert.True(docs.chkToggle.value && docs.chkToggleBanner.value);
 		Assert.False(zombies.chkToggle.value || level.goal.activeSelf || level.compass.activeSelf);
 
-		mm.AddCompeted("Zombie");
+		mm.AddCompleted("Zombie");
 		Assert.Equal("Kill zombies (4/4)", zombies.lblRemaining.text);
 		Assert.True(zombies.chkToggle.value && level.goal.activeSelf && level.compass.activeSelf);
 		Assert.Equal(new Vector3(12, 0, 6), level.goal.transform.position);
 		Assert.Equal("Mission complete. Head to the exit point.", mm.lblTextBR.text);
-		mm.AddCompeted("Zombie");
+		mm.AddCompleted("Zombie");
 		Assert.Equal("Kill zombies (4/4)", zombies.lblRemaining.text);
 		Assert.Equal(4, zombies.ctObjective);
 		Assert.Empty(Engine.Errors);
@@ -193,8 +193,8 @@ public class MissionTests
 		Assert.Equal(1, Stat("Final_Level"));
 
 		MissionManager mm = Host.Find<MissionManager>();
-		mm.AddCompeted("Zombie");
-		mm.AddCompeted("Zombie");
+		mm.AddCompleted("Zombie");
+		mm.AddCompleted("Zombie");
 		Assert.Equal(0.1f, Time.timeScale);
 		Assert.False(mm.objGoal.activeSelf);
 		Engine.Run(20f);

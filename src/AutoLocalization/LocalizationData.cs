@@ -123,7 +123,7 @@ namespace AutoLocalization
                 var checkedGameObjectList = Resources.FindObjectsOfTypeAll(typeof(GameObject));//Get all GameObjects from memory.
                 foreach (GameObject go in checkedGameObjectList)
                 {
-                    ExecuteEvents.Execute<LocalizerInterface>(go, null, (reciever, eventData) => reciever.UpdateUI());//Update all localized object
+                    ExecuteEvents.Execute<LocalizerInterface>(go, null, (receiver, eventData) => receiver.UpdateUI());//Update all localized object
                 }
             }
         }
