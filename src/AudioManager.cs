@@ -176,7 +176,7 @@ public class AudioManager : MonoBehaviour
 		}
 	}
 
-	void OnSceneChanged(Scene scene1, Scene newScene)
+	void OnSceneChanged(Scene oldScene, Scene newScene)
 	{
 		// reset the pitch of the music source (in case it was altered by the menu)
 		if (m_MusicSource != null)

@@ -16,7 +16,7 @@ public class DragMouse : MonoBehaviour
 	
 	private float rot;
 	
-	private bool md;
+	private bool isMouseDown;
 
 	// Use this for initialization
 	void Start () 
@@ -28,7 +28,7 @@ public class DragMouse : MonoBehaviour
 	void Update () 
 	{
 		// Auto turning spins only the weapons, and pauses while the mouse is held down.
-		if (auto && !md)
+		if (auto && !isMouseDown)
 		{
 			rot = (rotSpeedAuto * Mathf.Deg2Rad) * Time.deltaTime;
 			if (weaponPrimary)
@@ -44,11 +44,11 @@ public class DragMouse : MonoBehaviour
 
 	void OnMouseDown()
 	{
-		md = true;
+		isMouseDown = true;
 	}
 	void OnMouseUp()
 	{
-		md = false;
+		isMouseDown = false;
 	}
 	
 	void OnMouseDrag()

@@ -14,7 +14,7 @@ public class EnemyAttack : MonoBehaviour
 
     Animator anim;
     GameObject objPlayer;
-    PlayerStat playerState;
+    PlayerStat playerStat;
     EnemyStat enemyHealth;
     bool playerInRange;
     float timer;
@@ -29,7 +29,7 @@ public class EnemyAttack : MonoBehaviour
         // throws.
         objPlayer = GameObject.Find("TS_militias");
 
-        playerState = objPlayer.GetComponent<PlayerStat>();
+        playerStat = objPlayer.GetComponent<PlayerStat>();
         enemyHealth = GetComponent<EnemyStat>();
         anim = GetComponent<Animator>();
 
@@ -122,11 +122,11 @@ public class EnemyAttack : MonoBehaviour
 
         if (playerInRange)
         {
-            if (playerState.Health > 0)
+            if (playerStat.Health > 0)
             {
-                playerState.ApplyDamage(attackDamage);
+                playerStat.ApplyDamage(attackDamage);
 
-                Debug.Log(playerState.Health);
+                Debug.Log(playerStat.Health);
             }
         }
     }

@@ -166,7 +166,7 @@ public class EnemyBaseAI : MonoBehaviour
         wait = 0;
         targetPlayer = new GameObject[2];
         StartCoroutine(UpdateLoop());
-        StartCoroutine(SetTarget());
+        StartCoroutine(UpdateDestination());
         if (blood)
         {
             bloodct = blood.GetComponent<matList>().pfEffect.Length;
@@ -280,7 +280,7 @@ public class EnemyBaseAI : MonoBehaviour
             yield return null;
         }
         StopCoroutine(UpdateLoop());
-        StopCoroutine(SetTarget());
+        StopCoroutine(UpdateDestination());
     }
 
     void Idle()
@@ -436,7 +436,7 @@ public class EnemyBaseAI : MonoBehaviour
                 SetTargets(1);
             }
         }
-        float dist2 = Vector3.Distance(transform.position, target.transform.position);
+        float distTarget = Vector3.Distance(transform.position, target.transform.position);
         if (aimIK && !aimIK.enabled)
         {
             aimIK.solver.target = target.transform;
@@ -444,7 +444,7 @@ public class EnemyBaseAI : MonoBehaviour
         }
         // Entering Attack resets timeAttack to the full window so the first swing or shot starts
         // fresh.
-        if (dist2 < attackRange)
+        if (distTarget < attackRange)
         {
             nav.isStopped = true;
             nav.velocity = Vector3.zero;
@@ -453,7 +453,7 @@ public class EnemyBaseAI : MonoBehaviour
             isAttack = false;
             timeAttack = timeAttackMax;
         }
-        else if (dist2 <= distToLostPlayer)
+        else if (distTarget <= distToLostPlayer)
         {
             if (!isSetDest)
             {
@@ -629,7 +629,7 @@ public class EnemyBaseAI : MonoBehaviour
 
     /// <summary>
     /// Sends the enemy into Flee at maxSpeed. With id 0 it heads to a random nearby NavMesh point;
-    /// otherwise SetTarget sends it toward the current target.
+    /// otherwise UpdateDestination sends it toward the current target.
     /// </summary>
     void ChangeStand()
     {
@@ -901,7 +901,7 @@ public class EnemyBaseAI : MonoBehaviour
         }
     }
 
-    IEnumerator SetTarget()
+    IEnumerator UpdateDestination()
     {
         while (!enemyStat.isDead)
         {

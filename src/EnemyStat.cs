@@ -40,9 +40,9 @@ public class EnemyStat : MonoBehaviour
 
     public GameObject bip;
 
-    private Collider[] boneNew;
-    private Rigidbody[] rigNew;
-    private CharacterJoint[] charJoint;
+    private Collider[] boneColliders;
+    private Rigidbody[] boneRigidbodies;
+    private CharacterJoint[] boneJoints;
     public PhysicMaterial pMat;
 
     private EnemySpawnPt enemySpawnPt;      // Reference to the EnemySpawnPt
@@ -83,11 +83,11 @@ public class EnemyStat : MonoBehaviour
     {
         // The ragdoll bone colliders, rigidbodies and joints are found in Start under bip, so bip
         // must be assigned and the arrays filled before any EnabledBone call.
-        boneNew = bip.GetComponentsInChildren<Collider>();
-        rigNew = bip.GetComponentsInChildren<Rigidbody>();
-        charJoint = bip.GetComponentsInChildren<CharacterJoint>();
+        boneColliders = bip.GetComponentsInChildren<Collider>();
+        boneRigidbodies = bip.GetComponentsInChildren<Rigidbody>();
+        boneJoints = bip.GetComponentsInChildren<CharacterJoint>();
 
-        foreach (CharacterJoint cJoint in charJoint)
+        foreach (CharacterJoint cJoint in boneJoints)
         {
             cJoint.enableProjection = true;
         }
@@ -99,11 +99,11 @@ public class EnemyStat : MonoBehaviour
 
     public void EnabledBone()
     {
-        foreach (Collider col in boneNew)
+        foreach (Collider col in boneColliders)
         {
             col.enabled = true;
         }
-        foreach (Rigidbody rbo in rigNew)
+        foreach (Rigidbody rbo in boneRigidbodies)
         {
             rbo.isKinematic = false;
             rbo.detectCollisions = true;
@@ -118,11 +118,11 @@ public class EnemyStat : MonoBehaviour
     {
         if (currentHealth <= 0)
         {
-            foreach (Collider col in boneNew)
+            foreach (Collider col in boneColliders)
             {
                 col.enabled = true;
             }
-            foreach (Rigidbody rbo in rigNew)
+            foreach (Rigidbody rbo in boneRigidbodies)
             {
                 rbo.isKinematic = false;
                 rbo.detectCollisions = true;
@@ -133,17 +133,17 @@ public class EnemyStat : MonoBehaviour
 
     private void DisabledBone()
     {
-        foreach (Collider col in boneNew)
+        foreach (Collider col in boneColliders)
         {
             // Every bone collider gets pMat once, before being switched off, so the material is in
             // place when death turns them back on.
             col.material = pMat;
         }
-        foreach (Collider col in boneNew)
+        foreach (Collider col in boneColliders)
         {
             col.enabled = false;
         }
-        foreach (Rigidbody rbo in rigNew)
+        foreach (Rigidbody rbo in boneRigidbodies)
         {
             rbo.isKinematic = true;
             rbo.detectCollisions = false;
@@ -166,10 +166,10 @@ public class EnemyStat : MonoBehaviour
 
         // Health fraction, e.g. 45 of 100 gives 0.45; it drives both the health bar and the flee
         // stages below.
-        float tempHealth = (float)currentHealth/(float)startingHealth;
+        float healthFraction = (float)currentHealth/(float)startingHealth;
         if (pbHealth)
         {
-            pbHealth.value = tempHealth;
+            pbHealth.value = healthFraction;
             if (currentHealth > 0)
             {
                 tweenAlpha.ResetToBeginning();
@@ -181,27 +181,27 @@ public class EnemyStat : MonoBehaviour
                 if (enemyBaseAI.enemyType == EnemyBaseAI.EnemyType.Cyborg_Jackson)
                 {
                     // With startingHealth 100, the first stage fires for health 95 to 99.
-                    if (tempHealth < 1 && tempHealth >= 0.95 && stepFlee == 0)
+                    if (healthFraction < 1 && healthFraction >= 0.95 && stepFlee == 0)
                     {
                         enemyBaseAI.SetFlee();
                         stepFlee++;
                     }
-                    else if (tempHealth < 0.95 && tempHealth >= 0.6 && stepFlee == 1)
+                    else if (healthFraction < 0.95 && healthFraction >= 0.6 && stepFlee == 1)
                     {
                         enemyBaseAI.SetFlee();
                         stepFlee++;
                     }
-                    else if (tempHealth < 0.6 && tempHealth >= 0.4 && stepFlee == 2)
+                    else if (healthFraction < 0.6 && healthFraction >= 0.4 && stepFlee == 2)
                     {
                         enemyBaseAI.SetFlee();
                         stepFlee++;
                     }
-                    else if (tempHealth < 0.4 && tempHealth >= 0.2 && stepFlee == 3)
+                    else if (healthFraction < 0.4 && healthFraction >= 0.2 && stepFlee == 3)
                     {
                         enemyBaseAI.SetFlee();
                         stepFlee++;
                     }
-                    else if (tempHealth < 0.2 && tempHealth >= 0.1 && stepFlee == 4)
+                    else if (healthFraction < 0.2 && healthFraction >= 0.1 && stepFlee == 4)
                     {
                         enemyBaseAI.SetFlee();
                         stepFlee++;
@@ -215,17 +215,17 @@ public class EnemyStat : MonoBehaviour
                 else if (enemyBaseAI.enemyType == EnemyBaseAI.EnemyType.Cyborg_Jason)
                 {
                     // This type only starts fleeing below 60% health and has one fewer stage.
-                    if (tempHealth < 0.6 && tempHealth >= 0.4 && stepFlee == 0)
+                    if (healthFraction < 0.6 && healthFraction >= 0.4 && stepFlee == 0)
                     {
                         enemyBaseAI.SetFlee();
                         stepFlee++;
                     }
-                    else if (tempHealth < 0.4 && tempHealth >= 0.2 && stepFlee == 1)
+                    else if (healthFraction < 0.4 && healthFraction >= 0.2 && stepFlee == 1)
                     {
                         enemyBaseAI.SetFlee();
                         stepFlee++;
                     }
-                    else if (tempHealth < 0.2 && tempHealth >= 0.1 && stepFlee == 2)
+                    else if (healthFraction < 0.2 && healthFraction >= 0.1 && stepFlee == 2)
                     {
                         enemyBaseAI.SetFlee();
                         stepFlee++;

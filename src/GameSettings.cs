@@ -20,11 +20,11 @@ public class GameSettings : MonoBehaviour {
 	{
 		// resCt is the number of resolutions on offer. With nothing saved the index is the last
 		// one, so resCt 5 gives 4. A saved value past the list is lowered to that last index.
-		int ct = PlayerPrefs.GetInt(Tags.PF_IndexRes, resCt -1);
-		if(resCt <= ct)
+		int savedIndex = PlayerPrefs.GetInt(Tags.PF_IndexRes, resCt -1);
+		if(resCt <= savedIndex)
 			resolution = resCt - 1;
 		else
-			resolution = ct;
+			resolution = savedIndex;
 		antialiasing = PlayerPrefs.GetInt(Tags.PF_IndexAnti, 1);
 		textureQuality = PlayerPrefs.GetInt(Tags.PF_IndexTex, 0);
 		anisotropic = PlayerPrefs.GetInt(Tags.PF_IndexAni, 2);

@@ -8,14 +8,14 @@ public class MinimapPoint : MonoBehaviour {
 	public GameObject objMinimapPoint;
 	Transform trnPlayer;
 	public Transform objParent;
-	Transform trn;
+	Transform trnCamMinimap;
 
 	// Use this for initialization
 	void Start () {
 	
 		// Start throws if no object is tagged Player or named CamMinimap.
 		trnPlayer = GameObject.FindGameObjectWithTag("Player").transform;
-		trn = GameObject.Find("CamMinimap").transform;
+		trnCamMinimap = GameObject.Find("CamMinimap").transform;
 	}
 	
 	// Update is called once per frame
@@ -31,7 +31,7 @@ public class MinimapPoint : MonoBehaviour {
 		
 		// Pitch 90 lays the icon flat for the overhead view; yaw follows the camera so it turns
 		// with the map.
-		objMinimapPoint.transform.rotation = Quaternion.Euler(90,trn.rotation.eulerAngles.y,trn.rotation.eulerAngles.z);
+		objMinimapPoint.transform.rotation = Quaternion.Euler(90,trnCamMinimap.rotation.eulerAngles.y,trnCamMinimap.rotation.eulerAngles.z);
 	}
 	
 	public void HidePoint () {

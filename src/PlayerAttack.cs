@@ -426,20 +426,20 @@ public class PlayerAttack : MonoBehaviour {
 	bool VisibilityRay(GameObject target)
 	{
 		//Get Distance
-		Vector3 disForray = target.transform.position + (Vector3.up * 2) - AimPt.transform.position;
+		Vector3 rayDirection = target.transform.position + (Vector3.up * 2) - AimPt.transform.position;
 		RaycastHit hit;
-		if(disForray.magnitude < maxRangeFar)
+		if(rayDirection.magnitude < maxRangeFar)
 		{
 			//Fire Ray
-			if(Physics.Raycast(AimPt.transform.position, disForray, out hit))
+			if(Physics.Raycast(AimPt.transform.position, rayDirection, out hit))
 			{
 				if(hit.collider.CompareTag("Enemy"))
 				{
-					Debug.DrawRay(AimPt.transform.position, disForray, Color.green);
+					Debug.DrawRay(AimPt.transform.position, rayDirection, Color.green);
 					return true;
 				}else
 				{
-					Debug.DrawRay(AimPt.transform.position, disForray, Color.red);
+					Debug.DrawRay(AimPt.transform.position, rayDirection, Color.red);
 					return false;
 				}
 			}else
@@ -543,9 +543,9 @@ public class PlayerAttack : MonoBehaviour {
 	/// </summary>
 	void ThrowGrenade()
 	{
-		float dist = Vector3.Distance (playerMovement.objCursorTran.transform.position, grenade.MissileOuter[0].position ) * 20;
+		float force = Vector3.Distance (playerMovement.objCursorTran.transform.position, grenade.MissileOuter[0].position ) * 20;
 
-		grenade.Shoot(dist);
+		grenade.Shoot(force);
 		throwing = false;
 
 		gpController.ThrowGrenade (grenade.Ammo);

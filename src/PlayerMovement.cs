@@ -33,7 +33,7 @@ public class PlayerMovement : MonoBehaviour {
     private float horizontal;
 	private float vertical;
 
-	private CharacterController ccon;
+	private CharacterController characterController;
 	private Camera cam;
 	private Vector3 camForward;
 	private Plane playerMovementPlane;
@@ -76,7 +76,7 @@ public class PlayerMovement : MonoBehaviour {
 
 	void Awake()
 	{
-		ccon = GetComponent<CharacterController> ();
+		characterController = GetComponent<CharacterController> ();
 		aimIK = GetComponent< AimIK >();
 
 		playerAnimation = GetComponent<PlayerAnimation>();
@@ -425,7 +425,7 @@ public class PlayerMovement : MonoBehaviour {
 		// the controller pressed to the ground.
 		moveDirection.y += gravity;
 
-		ccon.Move (moveDirection);
+		characterController.Move (moveDirection);
     }
 
 	/// <summary>
