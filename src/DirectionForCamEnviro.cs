@@ -14,6 +14,6 @@ public class DirectionForCamEnviro : MonoBehaviour
 
     void Update()
     {
-        this.gameObject.transform.position = trnCam.transform.position;
+        transform.position = trnCam.transform.position;
     }
 }

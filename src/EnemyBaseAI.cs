@@ -640,7 +640,7 @@ public class EnemyBaseAI : MonoBehaviour
         if (id == 0)
         {
             nav.destination = hit.position;
-            focusPoint = target.gameObject;
+            focusPoint = target;
             anim.SetTrigger("Chase");
             timeAttack = timeAttackMax;
             isAttack = false;
@@ -651,7 +651,7 @@ public class EnemyBaseAI : MonoBehaviour
         }
         else
         {
-            focusPoint = target.gameObject;
+            focusPoint = target;
             anim.SetTrigger("Chase");
             timeAttack = timeAttackMax;
             isAttack = false;
@@ -672,7 +672,7 @@ public class EnemyBaseAI : MonoBehaviour
         // throws here.
         int id = Random.Range(0, trnFleePoint.Length);
         target = trnFleePoint[id].gameObject;
-        focusPoint = target.gameObject;
+        focusPoint = target;
         anim.SetTrigger("Chase");
         timeAttack = timeAttackMax;
         isAttack = false;

@@ -59,6 +59,6 @@ public class EnemySpawnPt : MonoBehaviour
         limitUnit -= 1;
         curUnit += 1;
         // The spawned enemy is parented under this spawn point.
-        Instantiate(pfZombies[Random.Range(0, pfZombies.Length)],transform.position, Quaternion.identity, transform.gameObject.transform);
+        Instantiate(pfZombies[Random.Range(0, pfZombies.Length)],transform.position, Quaternion.identity, transform);
     }
 }

@@ -166,7 +166,7 @@ public class EnemyStat : MonoBehaviour
 
         // Health fraction, e.g. 45 of 100 gives 0.45; it drives both the health bar and the flee
         // stages below.
-        float healthFraction = (float)currentHealth/(float)startingHealth;
+        float healthFraction = (float)currentHealth/startingHealth;
         if (pbHealth)
         {
             pbHealth.value = healthFraction;

@@ -10,7 +10,6 @@ public class ForFixBug : MonoBehaviour
         {
             cInput.Clear();
             cInput.ResetInputs();
-            isFix = true;
             PlayerPrefs.SetInt(Tags.PF_FixInput, 1);
 
             PlayerPrefs.SetInt(Tags.PF_BoolSeeThrough, 0);

@@ -69,7 +69,7 @@ public class InventoryManager : MonoBehaviour {
 		
 		// The fire effect is parented to the item so it stays with it. The item needs an
 		// ItemManager with objFire, and it is not destroyed.
-		GameObject fireFx = (GameObject)Instantiate(obj.GetComponent<ItemManager>().objFire,obj.transform.position, obj.transform.rotation, obj.transform);
+		Instantiate(obj.GetComponent<ItemManager>().objFire,obj.transform.position, obj.transform.rotation, obj.transform);
 		
 		MinimapPoint minimapPoint = obj.GetComponent<MinimapPoint>();
 		if(minimapPoint)

@@ -160,7 +160,7 @@ public class ItemManager : MonoBehaviour
 						
 								// The last point is stored before AddCompleted, so anything that
 								// runs on completion already sees the helicopter position.
-								missionManager.vecGetLastPoint = new Vector3 (gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z);
+								missionManager.vecGetLastPoint = transform.position;
 								missionManager.AddCompleted (itemName);
 
 						GameData.gameData.LuckyMan();

@@ -25,7 +25,7 @@ public class MinimapPoint : MonoBehaviour {
 		
 			// The 50 unit lift puts the icon above the level geometry for the top-down minimap
 			// camera.
-			objMinimapPoint.transform.position = objParent.transform.position + Vector3.up*50f;
+			objMinimapPoint.transform.position = objParent.position + Vector3.up*50f;
 		
 		}
 		

@@ -333,8 +333,7 @@ public class PlayerMovement : MonoBehaviour {
 		if (this == null) {
 			return;
 		}
-			var mouse = targetPos;
-			var rayPoint = mouse;
+			var rayPoint = targetPos;
 
 			LayerMask layerMask = aimAction ? layerMaskAimTarget : layerMaskTarget;
 

@@ -13,7 +13,7 @@ public class TriggerEnding : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Throws if the scene has no MissionManager.
-		missionManager = FindObjectOfType<MissionManager>().gameObject.GetComponent<MissionManager>();
+		missionManager = FindObjectOfType<MissionManager>().GetComponent<MissionManager>();
 	}
 	
 	// Update is called once per frame

@@ -37,7 +37,6 @@ namespace AutoLocalization
 			tableInput ["C"]	  = cInput.GetText ("FollowMe");
 			tableInput ["E"]	  = cInput.GetText ("Interaction");
 
-			string sRet = string.Empty;
 			while (true) {
 				// A split into at most three parts replaces the first @name@ pair on each pass.
 				// For example, "Press @F@" becomes "Press " plus the Flashlight binding text. The
@@ -45,16 +44,14 @@ namespace AutoLocalization
 				// in as empty.
 				string[] arrStr = str.Split (new char[] { '@' }, 3);
 				if(arrStr.Length == 3){
-					string sTemp = (string)tableInput [arrStr[1]];
-					arrStr [1] = sTemp;
+					arrStr [1] = (string)tableInput [arrStr[1]];
 					str = string.Join (string.Empty, arrStr);
 				} else {
 					break;
 				}
 			}
 
-			sRet = str;
-			return sRet;
+			return str;
 		}
     }
 }
