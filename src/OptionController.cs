@@ -198,29 +198,29 @@ public class OptionController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Label slots 5 to 7 and cInput entries 5 to 8 are not refreshed here. Labels 8 and above read
-	/// the cInput entry one higher, e.g. label 8 shows entry 9.
+	/// Label slots 5 to 7 and cInput entries Fire to ZoomOut are not refreshed here. Labels 8 and
+	/// above read the cInput entry one higher, e.g. label 8 shows Reload.
 	/// </summary>
 	void RefreshcInput(){
-		lblcInput [0].text = cInput.GetText (0, 1);
-		lblcInput [1].text = cInput.GetText (1, 1);
-		lblcInput [2].text = cInput.GetText (2, 1);
-		lblcInput [3].text = cInput.GetText (3, 1);
-		lblcInput [4].text = cInput.GetText (4, 1);
+		lblcInput [0].text = cInput.GetText ((int)DatacInput.eDataInput.MoveForward, 1);
+		lblcInput [1].text = cInput.GetText ((int)DatacInput.eDataInput.MoveBackward, 1);
+		lblcInput [2].text = cInput.GetText ((int)DatacInput.eDataInput.MoveLeft, 1);
+		lblcInput [3].text = cInput.GetText ((int)DatacInput.eDataInput.MoveRight, 1);
+		lblcInput [4].text = cInput.GetText ((int)DatacInput.eDataInput.Crouch, 1);
 
-		lblcInput [8].text = cInput.GetText (9, 1);
-		lblcInput [9].text = cInput.GetText (10, 1);
-		lblcInput [10].text = cInput.GetText (11, 1);
-		lblcInput [11].text = cInput.GetText (12, 1);
-		lblcInput [12].text = cInput.GetText (13, 1);
-		lblcInput [13].text = cInput.GetText (14, 1);
-		lblcInput [14].text = cInput.GetText (15, 1);
-		lblcInput [15].text = cInput.GetText (16, 1);
-		lblcInput [16].text = cInput.GetText (17, 1);
-		lblcInput [17].text = cInput.GetText (18, 1);
-		lblcInput [18].text = cInput.GetText (19, 1);
-		lblcInput [19].text = cInput.GetText (20, 1);
-		lblcInput [20].text = cInput.GetText (21, 1);
+		lblcInput [8].text = cInput.GetText ((int)DatacInput.eDataInput.Reload, 1);
+		lblcInput [9].text = cInput.GetText ((int)DatacInput.eDataInput.Aim, 1);
+		lblcInput [10].text = cInput.GetText ((int)DatacInput.eDataInput.ThrowGrenade, 1);
+		lblcInput [11].text = cInput.GetText ((int)DatacInput.eDataInput.Flashlight, 1);
+		lblcInput [12].text = cInput.GetText ((int)DatacInput.eDataInput.SwapGun, 1);
+		lblcInput [13].text = cInput.GetText ((int)DatacInput.eDataInput.Objectives, 1);
+		lblcInput [14].text = cInput.GetText ((int)DatacInput.eDataInput.MiniMap, 1);
+		lblcInput [15].text = cInput.GetText ((int)DatacInput.eDataInput.Interaction, 1);
+		lblcInput [16].text = cInput.GetText ((int)DatacInput.eDataInput.ShoottoPoint, 1);
+		lblcInput [17].text = cInput.GetText ((int)DatacInput.eDataInput.MovetoPoint, 1);
+		lblcInput [18].text = cInput.GetText ((int)DatacInput.eDataInput.HoldPosition, 1);
+		lblcInput [19].text = cInput.GetText ((int)DatacInput.eDataInput.HoldFire, 1);
+		lblcInput [20].text = cInput.GetText ((int)DatacInput.eDataInput.FollowMe, 1);
 	}
 
 	void UpdateInput(){
