@@ -283,8 +283,8 @@ public class PlayerAttack : MonoBehaviour {
 						{
 							// Sorting nearest-first means the loop locks the closest enemy that is
 							// alive and in range and then stops.
-							objInRange = objInRange.OrderBy( delegate ( GameObject objInRange ) {
-								return Vector3.Distance(transform.position, objInRange.transform.position );
+							objInRange = objInRange.OrderBy( delegate ( GameObject enemy ) {
+								return Vector3.Distance(transform.position, enemy.transform.position );
 							} ).ToArray();
 
 							if(!lockTarget)
